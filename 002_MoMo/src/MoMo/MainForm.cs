@@ -411,8 +411,10 @@ namespace Momo
         {
             base.OnVisibleChanged(e);
             // Visibility always follows opened, so Show or Hide elsewhere only lasts if opened is
-            // set to match first.
-            this.Visible = opened;
+            // set to match first. The correction runs after the current show or hide is done,
+            // because a change made inside it is lost.
+            if (this.Visible != opened)
+                this.BeginInvoke(new MethodInvoker(delegate { this.Visible = opened; }));
         }
         public void Form1_MouseDown(Object sender, MouseEventArgs e)
         {

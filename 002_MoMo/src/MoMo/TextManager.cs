@@ -24,7 +24,8 @@ namespace Momo
             if (!_inited)
             {
                 _text = new Dictionary<string, Dictionary<string,string>>();
-                foreach(string path in Directory.Exists("Lang") ? Directory.GetFiles("Lang","*.dll") : new string[0]) {
+                // Sorted, so the order (and language 0) is the same on every file system.
+                foreach(string path in Directory.Exists("Lang") ? Directory.GetFiles("Lang","*.dll").OrderBy(p => p).ToArray() : new string[0]) {
                     try {
                         Assembly ass = Assembly.LoadFrom(path);
                         foreach (Type t in ass.GetExportedTypes()) {
