@@ -75,7 +75,11 @@ static void post_hotkeys(XKeyEvent *key)
 static void focus_pending(void)
 {
     XWindowAttributes a;
-    if (!pending_focus || !XGetWindowAttributes(dpy, pending_focus, &a) || a.map_state != IsViewable)
+    if (!pending_focus || !XGetWindowAttributes(dpy, pending_focus, &a)) {
+        pending_focus = 0;
+        return;
+    }
+    if (a.map_state != IsViewable)
         return;
     XRaiseWindow(dpy, top_level(pending_focus));
     XSetInputFocus(dpy, pending_focus, RevertToPointerRoot, CurrentTime);
@@ -128,10 +132,25 @@ static int end(void)
     return ok;
 }
 
+/* As on Windows, a destroyed window's hotkeys are freed. */
+static void drop_destroyed(void)
+{
+    XWindowAttributes a;
+    for (int i = 0; i < count; i++)
+        if (!XGetWindowAttributes(dpy, hotkeys[i].hwnd, &a))
+            hotkeys[i--] = hotkeys[--count];
+    failed = 0;
+}
+
 int RegisterHotKey(void *hwnd, int id, unsigned int modifiers, unsigned int vk)
 {
-    if (count == MAX_HOTKEYS || !begin())
+    if (!begin())
         return 0;
+    drop_destroyed();
+    if (count == MAX_HOTKEYS) {
+        pthread_mutex_unlock(&lock);
+        return 0;
+    }
     /* Virtual keys 'A'..'Z' are the keysyms a..z; digits are the same in both. */
     KeyCode code = XKeysymToKeycode(dpy, vk >= 'A' && vk <= 'Z' ? vk + ('a' - 'A') : vk);
     unsigned int mods = (modifiers & 1 ? Mod1Mask : 0) | (modifiers & 2 ? ControlMask : 0) | (modifiers & 4 ? ShiftMask : 0);
