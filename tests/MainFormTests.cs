@@ -135,6 +135,19 @@ public class MainFormTests : Ui
         Assert.Equal("", Init.GetUser());
     }
 
+    [Fact]
+    public void SignIn_SendsNothingForEmptyBoxOrLoginThatIsNoAddress()
+    {
+        string login = NewUser(), plain = NewUser("user" + Guid.NewGuid().ToString("N"));
+        MainForm form = Start(true);
+        SignIn(form, login, "");
+        SignIn(form, "", "secret");
+        SignIn(form, plain, "secret");
+        Pump(500);
+        Assert.Empty(Messages());
+        Assert.Equal("", Init.GetUser());
+        Assert.Equal("Momo", form.Text);
+    }
 
     [Fact]
     public void SignOut_ClearsLoginAndReturnsToUnsignedWindow()
@@ -186,6 +199,17 @@ public class MainFormTests : Ui
         Assert.Equal("Закрыть", Get<Button>(Start(true), "ExitButton").Text);
     }
 
+    [Fact]
+    public void TrayRightClick_StillShowsAndHidesAfterLanguageChange()
+    {
+        MainForm form = Start(true);
+        Get<ComboBox>(form, "LangList").Text = "Русский";
+        Pump(300);
+        ClickTray(form, MouseButtons.Right);
+        Assert.True(form.Visible);
+        ClickTray(form, MouseButtons.Right);
+        Assert.False(form.Visible);
+    }
 
     [Fact]
     public void Exit_RemovesTrayIconAndClosesProgram()

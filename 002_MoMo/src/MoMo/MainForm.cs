@@ -139,8 +139,11 @@ namespace Momo
             // The form is rebuilt from scratch here, which is how a language change takes effect.
             this.Controls.Clear();
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            // A language change runs this again, so each handler is removed before it is added.
+            this.Resize -= new EventHandler(Form1_Resize);
             this.Resize += new EventHandler(Form1_Resize);
             trayIcon.ContextMenu = new ContextMenu();
+            trayIcon.MouseClick -= new MouseEventHandler(Open);
             trayIcon.MouseClick += new MouseEventHandler(Open);
             trayIcon.Text = "Momo";
             trayIcon.Icon = this.Icon; 
@@ -207,7 +210,7 @@ namespace Momo
         }
         public static bool isValidEmail(String inputEmail)
         {
-            return true;
+            return Regex.IsMatch(inputEmail, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
         }
         public void CheckValid(object sender, EventArgs e) { 
         }
