@@ -47,15 +47,21 @@ public class TourTests : Ui
         return Path.Combine(folder, "route.txt");
     }
 
+    FirstStatsForm ShowStats()
+    {
+        FirstStatsForm stats = (FirstStatsForm)Track(new FirstStatsForm { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) });
+        stats.Show();
+        Pump(500);
+        return stats;
+    }
+
     [Fact]
     public void StatsWindow_DrawsAltitudes_PushedUntilRelease_EndHides()
     {
         CockpitForm.tStats.Reset();
         Feed(CockpitForm.tStats, 55, 37, 100, 60);
         Feed(CockpitForm.tStats, 55, 37, 300, 120);
-        FirstStatsForm stats = (FirstStatsForm)Track(new FirstStatsForm { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) });
-        stats.Show();
-        Pump(500);
+        FirstStatsForm stats = ShowStats();
         // Samples 100 and 200: the second bar, at x = 25, is the full 70 pixels high.
         Assert.Equal(Color.LightBlue.ToArgb(), OnScreen(stats, 25, 80).ToArgb());
         Point route = stats.PointToScreen(new Point(210, 235));
@@ -77,9 +83,7 @@ public class TourTests : Ui
         File.WriteAllText(RouteFile(), "55.0;37.0\n55.1;37.1\n");
         CockpitForm.tStats.Reset();
         Feed(CockpitForm.tStats, 55.1, 37.1, 100, 10);
-        FirstStatsForm stats = (FirstStatsForm)Track(new FirstStatsForm { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) });
-        stats.Show();
-        Pump(500);
+        FirstStatsForm stats = ShowStats();
         Point route = stats.PointToScreen(new Point(210, 235));
         Xdo("mousemove " + route.X + " " + route.Y + " click 1");
         RouteForm view = CockpitForm.routeForm;
