@@ -2,6 +2,8 @@ using System;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using Momo;
 using Xunit;
@@ -123,7 +125,7 @@ public class MainFormTests : Ui
     }
 
     [Fact]
-    public void SignIn_WrongPasswordSaysNoUser_NoServerSaysUploadEx()
+    public void SignIn_WrongPasswordSaysNoUser_NoServerOrAnswerWithoutStatusSaysUploadEx()
     {
         string login = NewUser();
         MainForm form = Start(true);
@@ -132,6 +134,19 @@ public class MainFormTests : Ui
         NetWork.HTTP_ROOT = DeadServer;
         SignIn(form, login, "secret");
         Assert.True(WaitFor(() => Messages().Contains(Text("upload_ex"))));
+        using (HttpListener server = new HttpListener())
+        {
+            server.Prefixes.Add(NetWork.HTTP_ROOT = "http://127.0.0.1:8766/");
+            server.Start();
+            server.BeginGetContext(delegate (IAsyncResult call)
+            {
+                HttpListenerResponse answer = server.EndGetContext(call).Response;
+                answer.OutputStream.Write(Encoding.UTF8.GetBytes("{}"), 0, 2);
+                answer.Close();
+            }, null);
+            SignIn(form, login, "secret");
+            Assert.True(WaitFor(() => Messages().Count(m => m == Text("upload_ex")) == 2));
+        }
         Assert.Equal("", Init.GetUser());
     }
 

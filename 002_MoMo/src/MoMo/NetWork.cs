@@ -40,8 +40,8 @@ namespace Momo
         }
 
         /// <summary>
-        /// The caller does not catch, so a failed request is answered with STATUS "0", which it
-        /// reports as a network problem.
+        /// The caller does not catch, so a failed request, or an answer without a STATUS string, is
+        /// answered with STATUS "0", which it reports as a network problem.
         /// </summary>
         public static dynamic Login(String Login, String Password)
         {
@@ -51,7 +51,10 @@ namespace Momo
             Params.Add("PASSWORD", Password);
             try
             {
-                return Post(Params);
+                dynamic Answer = Post(Params);
+                // An answer without a STATUS string throws here, not in the caller.
+                String Status = Answer["STATUS"];
+                return Answer;
             }
             catch (Exception)
             {
