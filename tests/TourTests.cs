@@ -142,5 +142,13 @@ public class TourTests : Ui
             Assert.True(Near(dial, 100, 45, Color.Black));
             Assert.False(Near(dial, 50, 45, Color.Black));
         }
+        // Shown, the gauge redraws itself when the speed changes.
+        Form cockpit = Track(new Form { StartPosition = FormStartPosition.Manual, FormBorderStyle = FormBorderStyle.None, Location = new Point(100, 100), ClientSize = gauge.Size });
+        cockpit.Controls.Add(gauge);
+        cockpit.Show();
+        Pump(500);
+        gauge.Speed = 25;
+        Pump(500);
+        Assert.Equal(Color.Black.ToArgb(), OnScreen(gauge, 50, 45).ToArgb());
     }
 }

@@ -48,6 +48,7 @@ namespace MoMo
             set
             {
                 speed = value;
+                Invalidate();
             }
         }
 
@@ -64,10 +65,11 @@ namespace MoMo
             int end_x = Width / 2 + (int)(radius * Math.Cos(angle / (180 / Math.PI)));
             int end_y = Height + (int)(radius * Math.Sin(angle / (180 / Math.PI)));
 
-            g.DrawLine(new Pen(Color.Black, 2), Width / 2, Height, end_x, end_y);
+            using (Pen needle = new Pen(Color.Black, 2))
+                g.DrawLine(needle, Width / 2, Height, end_x, end_y);
             // Twice the height centres the ellipse on the bottom edge, so only its upper half
             // shows.
-            g.DrawEllipse(new Pen(Color.Black, 1), 0, 0, Width, Height * 2);
+            g.DrawEllipse(Pens.Black, 0, 0, Width, Height * 2);
         }
     }
 }
