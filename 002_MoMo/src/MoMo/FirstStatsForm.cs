@@ -30,10 +30,6 @@ namespace MoMo
 		// Constructor
 		public FirstStatsForm()
 		{			
-			// The buffer is sized from the client area as it stands here, before
-			// InitializeComponent sets the 240x268 client size.
-			bmpOff = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
-			gxOff = Graphics.FromImage(bmpOff);
 			Assembly MyResourceAssembly = 
 				System.Reflection.Assembly.GetExecutingAssembly();
 			ui_stats_enabled = new Bitmap(MyResourceAssembly.GetManifestResourceStream
@@ -61,6 +57,9 @@ namespace MoMo
 			buttons[1].width = 58; buttons[1].height = 66;
 
 			InitializeComponent();
+			// The buffer is sized from the 240x268 client area that InitializeComponent sets.
+			bmpOff = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
+			gxOff = Graphics.FromImage(bmpOff);
 		}
 		
 		// Pictures refresh
@@ -149,8 +148,8 @@ namespace MoMo
 			foreach(int alt in CockpitForm.tStats.AQueue)
 			{
 				y = (int)((alt-minAlt)*altCoef);
-				g.DrawLine(new Pen(Color.LightBlue, 1), x,143, x, 143-y);
-				g.DrawLine(new Pen(Color.Black, 1), x, 143-y-1, x, 143-y);
+				g.DrawLine(Pens.LightBlue, x,143, x, 143-y);
+				g.DrawLine(Pens.Black, x, 143-y-1, x, 143-y);
 				x++;
 			}
 			Brush textBrush = new SolidBrush(Color.Black);
@@ -224,6 +223,11 @@ namespace MoMo
 			{
 				if(components != null)
 					components.Dispose();
+				gxOff.Dispose();
+				bmpOff.Dispose();
+				ui_stats_enabled.Dispose();
+				ui_stats_disabled.Dispose();
+				ui_stats_pushed.Dispose();
 			}
 			base.Dispose( disposing );
 		}

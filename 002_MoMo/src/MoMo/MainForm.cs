@@ -238,9 +238,9 @@ namespace Momo
                 String Status = UploadResult["STATUS"].ToString();//check if have't error
                 if (Status == "200")
                 {
-                    // This runs on the worker thread; SetText then shows the new count on the UI
-                    // thread.
-                    COUNT++;
+                    // This runs on a worker thread, maybe beside another upload, so the count goes
+                    // up atomically; SetText then shows it on the UI thread.
+                    Interlocked.Increment(ref COUNT);
                     String ImageLink = UploadResult["LINK"].ToString();
                     LaunchBrowser(ImageLink);
                 }
@@ -446,13 +446,15 @@ namespace Momo
                     // 100 give left 100 and width 200.
                     Rectangle r = new Rectangle(new Point(Math.Min(x0, e.X), Math.Min(y0, e.Y)),
                     new Size(Math.Abs(x0 - e.X), Math.Abs(y0 - e.Y)));
-                    this.CreateGraphics();
+                    this.CreateGraphics().Dispose();
                     SolidBrush myBrush = new SolidBrush(Color.FromArgb(255, 0, 0, 255));
                     Graphics G1 = BackForm.CreateGraphics();
                     // The overlay is cleared first so only the current rectangle is drawn, not
                     // every earlier one.
                     G1.Clear(BackForm.BackColor);
                     G1.FillRectangle(myBrush, r);
+                    G1.Dispose();
+                    myBrush.Dispose();
                 }
                 if (e.Button != MouseButtons.Left)
                 {
@@ -530,7 +532,10 @@ namespace Momo
         private void Exit(object sender, EventArgs e)
         {
             trayIcon.Visible = false;
+            trayIcon.Dispose();
             WinApi.UnregisterHotKey(this, Full_HOTKEY);
+            WinApi.UnregisterHotKey(this, Active_HOTKEY);
+            WinApi.UnregisterHotKey(this, Custume_HOTKEY);
             this.Close();
         }
        
