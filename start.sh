@@ -16,4 +16,4 @@ if ! curl -s -o /dev/null http://127.0.0.1:8765/; then
     python3 "$root/stubs/server.py" 8765 "${MOMO_DATA:-$HOME/.momo-server}" 2>>/tmp/momo-server.log &
     sleep 1
 fi
-cd "$root/002_MoMo/src/MoMo/bin/Debug/net48" && exec mono Momo.exe "$@"
+cd "$root/Momo/bin/Debug/net48" && exec mono Momo.exe "$@"
