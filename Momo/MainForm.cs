@@ -279,7 +279,7 @@ namespace Momo
             // The base handler runs first; afterwards only hotkey messages are handled, and WParam
             // carries the id given at registration.
             base.WndProc(ref m);
-            if (m.Msg == WinApi.MOD_KEY)
+            if (m.Msg == WinApi.WM_HOTKEY)
             {
                 int id = m.WParam.ToInt32();
                 trayIcon.Visible = true;
