@@ -218,23 +218,23 @@ namespace Momo
         
         //создание и отправка скриншотов
         public void upload(object type) { 
-            Capture ImageСapture;
+            Capture ImageCapture;
             // 1 means full screen and 2 the active window; any other value uses the dragged
             // corners x0, y0, x1, y1.
             if ((int)type == 1)
             {
-                ImageСapture = new Capture();
+                ImageCapture = new Capture();
             }
             else if ((int)type == 2)
             {
-                ImageСapture = new Capture(true);
+                ImageCapture = new Capture(true);
             }
             else {
-                ImageСapture = new Capture(x0, x1, y0, y1);
+                ImageCapture = new Capture(x0, x1, y0, y1);
             }
             try
             {
-                dynamic UploadResult = NetWork.Upload(ImageСapture, RequestParams());
+                dynamic UploadResult = NetWork.Upload(ImageCapture, RequestParams());
                 String Status = UploadResult["STATUS"].ToString();//check if have't error
                 if (Status == "200")
                 {
