@@ -254,7 +254,6 @@ namespace Momo
                 MessageBox.Show(Lang.TEXT("upload_ex"), Lang.TEXT("upload_ex_title"));
             }
         }
-        #pragma warning disable 0649
         public void LaunchBrowser(string Link)
         {
             SetText();
@@ -266,13 +265,11 @@ namespace Momo
             // upload calls this off the UI thread, so the label update is marshalled back through
             // Invoke.
             if (GoLink.InvokeRequired) {
-                SetTextDel obj1 = new SetTextDel(SetText);
-                this.Invoke(obj1);
+                this.Invoke(new SetTextDel(SetText));
             }else {
                 GoLink.Text = Lang.TEXT("images") + " (" + COUNT.ToString() + ")";
             }
         }
-        #pragma warning restore 0649
 
         protected override void WndProc(ref Message m)
         {
@@ -446,7 +443,6 @@ namespace Momo
                     // 100 give left 100 and width 200.
                     Rectangle r = new Rectangle(new Point(Math.Min(x0, e.X), Math.Min(y0, e.Y)),
                     new Size(Math.Abs(x0 - e.X), Math.Abs(y0 - e.Y)));
-                    this.CreateGraphics().Dispose();
                     SolidBrush myBrush = new SolidBrush(Color.FromArgb(255, 0, 0, 255));
                     Graphics G1 = BackForm.CreateGraphics();
                     // The overlay is cleared first so only the current rectangle is drawn, not
