@@ -53,7 +53,7 @@ namespace MoMo
               #region GPS Data
             private string sLatitude;
             private string sLongitude;
-            private DateTime t;
+            private DateTime timeStamp;
             private GpsPosition position;
             private double distance;
             private int heading;
@@ -73,8 +73,8 @@ namespace MoMo
 
             public DateTime TimeStamp
             {
-                get { return t; }
-                set { t = value; }
+                get { return timeStamp; }
+                set { timeStamp = value; }
             }
 
             public GpsPosition Position
@@ -162,7 +162,7 @@ namespace MoMo
 
                    
                 }
-                catch(Exception E)
+                catch(Exception)
                 {
                     
                 }   
@@ -187,15 +187,15 @@ namespace MoMo
 
            try
 					{
-            string myDocumentsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             // OpenOrCreate creates an empty file when none exists; any failure here leaves route
             // as loaded so far.
-            FileStream fs = new FileStream(myDocumentsPath + "\\"+CockpitForm.APP_NAME+"\\route.txt", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(appDataPath + "\\"+CockpitForm.APP_NAME+"\\route.txt", FileMode.OpenOrCreate);
             LoadTourFromFile(fs);
             fs.Close();
           }
-          catch (Exception e)
+          catch (Exception)
           {
             ;
           }         
