@@ -40,7 +40,7 @@ namespace en
             
             #region Main_Form
                 // Upload request throw Exception
-                ret.Add("upload_ex", "Can't upload picture" + '\u000A' + "Please check later");
+                ret.Add("upload_ex", "Can't upload picture\nPlease check later");
                 // Titles share wording but use separate keys, so each dialog's title can change on
                 // its own.
                 ret.Add("upload_ex_title", "Network problems");
@@ -50,7 +50,7 @@ namespace en
                 // No permissions to start app
                 ret.Add("noperm", "Permissions problem, please run application with Administrators permissions");
                 // No Internet Connection
-                ret.Add("noinet", "Internet Connection Problem"+ '\u000A' + "Please check your connection");
+                ret.Add("noinet", "Internet Connection Problem\nPlease check your connection");
                 ret.Add("noinettitle", "Network problems");
             #endregion
             
