@@ -46,9 +46,8 @@ namespace MoMo
 			// End Button
 			buttons[0] = new MoButton();
 			buttons[0].state = ButtonStates.ACTIVE;
-			// The buttons' coordinates must match the button regions drawn in the images. 010 is
-			// decimal 10, because C# has no octal literals.
-			buttons[0].x = 010; buttons[0].y = 206;
+			// The buttons' coordinates must match the button regions drawn in the images.
+			buttons[0].x = 10; buttons[0].y = 206;
 			buttons[0].width = 59; buttons[0].height = 63;
 			// Route Button
 			buttons[1] = new MoButton();
